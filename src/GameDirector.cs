@@ -127,11 +127,14 @@ public class GameDirector : MonoBehaviour {
 
 	public void OnShowFullAds(bool pIsVisible = true)
 	{
+		if(pIsVisible)
+			ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Show_FullScreen_Ads, string.Empty, null);
 	}
 
 	public void OnShowBannerAds(bool pIsTopBanner = true, bool pIsVisible = true)
 	{
-
+		eEXTERNAL_REQ_TYPE lReqType = pIsTopBanner ? eEXTERNAL_REQ_TYPE.Show_Banner_Top_Ads : eEXTERNAL_REQ_TYPE.Show_Banner_Bottom_Ads;
+		ExternalInterfaceHandler.Instance.SendRequest(pIsVisible ? lReqType : eEXTERNAL_REQ_TYPE.Hide_Banner_Ads, string.Empty, null);
 	}
 
 	#endregion ExternalPluginHandler

@@ -75,6 +75,7 @@ public class GameOverItemsManager : GUIItemsManager
 		}else if(item.name == "CashPlayButton")
 		{
 			GameDirector.Instance.OnShowFullAds(false);
+			CashPlayScreenManager.Instance.loadCashPlayPopUp();
 		}
 	}
 	

@@ -10,7 +10,6 @@ public class Loading : SceneBase
 	
 	void firstTimeLoad()
 	{
-		PlayAudioSounds.Instance.playBgMusic("BgMusic");
 		GameDirector.Instance.replaceScene("MainMenu");
 		if(PlayerPrefs.GetInt("IsFirstTime")== 0)
 		{
@@ -18,6 +17,7 @@ public class Loading : SceneBase
 			PlayerPrefs.SetInt("IsSoundEnable",1);
 			PlayerPrefs.SetInt("IsMusicEnable",1);
 		}
+		PlayAudioSounds.Instance.playBgMusic("BgMusic");
 		
 	}
 }

@@ -1,0 +1,4 @@
+namespace Cashplay {
+	public enum GameResult {
+	}
+}
