@@ -10,6 +10,7 @@ public class OnScreenObjectTracker : MonoBehaviour
 	public GameObject mTrackerPrefab;
 	
 	private Dictionary<GameObject , GUITexture> mTrackers = new Dictionary<GameObject , GUITexture>();
+	private bool mIsHidden;
 	
 	private static OnScreenObjectTracker mInstance = null;
 	public static OnScreenObjectTracker Instance
@@ -24,6 +25,10 @@ public class OnScreenObjectTracker : MonoBehaviour
 	
 	void Update ()
 	{
+		if(mIsHidden)
+		{
+			return;
+		}
 		foreach(KeyValuePair<GameObject , GUITexture> lPair in mTrackers)
 		{
 			if(lPair.Key == null || lPair.Value == null)
@@ -46,6 +51,7 @@ public class OnScreenObjectTracker : MonoBehaviour
 	#region Tracker Methods
 	public void createTrackerFor (GameObject pObject)
 	{
+		mIsHidden = false;
 		removeTrackerFor(pObject);
 		GameObject lMarker = Instantiate(mTrackerPrefab) as GameObject;
 		lMarker.transform.parent = transform;
@@ -66,8 +72,12 @@ public class OnScreenObjectTracker : MonoBehaviour
 		mTrackers.Remove(pObject);
 	}
 	
+	/// <summary>
+	/// The markers stay hidden until the next object is tracked.
+	/// </summary>
 	public void hideAllTrackers ()
 	{
+		mIsHidden = true;
 		foreach(GUITexture lMarker in mTrackers.Values)
 		{
 			if(lMarker != null)

@@ -107,11 +107,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class YieldInstruction
-	{
-	}
-
-	public class WaitForSeconds : YieldInstruction
+	public class WaitForSeconds
 	{
 		internal float mSeconds;
 
@@ -121,7 +117,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class WaitForEndOfFrame : YieldInstruction
+	public class WaitForEndOfFrame
 	{
 	}
 
@@ -140,7 +136,6 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public float distance;
-		public Vector3 point;
 	}
 
 	public class Collider : Component
@@ -161,7 +156,6 @@ namespace UnityEngine
 				return false;
 			hitInfo.collider = this;
 			hitInfo.distance = lDistance;
-			hitInfo.point = ray.origin + ray.direction * lDistance;
 			return true;
 		}
 

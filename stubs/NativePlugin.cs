@@ -37,7 +37,7 @@ public static class NativePlugin
 		Action[] lPending = sPending.ToArray();
 		sPending.Clear();
 		foreach (Action lAnswer in lPending)
-			lAnswer();
+			EngineLoop.guard(() => { lAnswer(); return true; });
 	}
 
 	internal static void reset()

@@ -97,14 +97,15 @@ namespace UnityEngine
 			return lCopy;
 		}
 
-		// Copies the component's fields; references into the copied tree point at their copies.
+		// Copies the component's serialized fields; references into the copied tree point at their copies.
 		static void copyFields(Object pFrom, Object pTo, Dictionary<Object, Object> pMap)
 		{
 			for (Type lType = pFrom.GetType(); lType != typeof(Component); lType = lType.BaseType)
 			{
 				foreach (FieldInfo lField in lType.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if ((lField.Attributes & FieldAttributes.NotSerialized) == 0)
+					// Unity copies public fields; the stand-in's own components keep theirs in private ones.
+					if ((lField.IsPublic || lType.Assembly == typeof(Object).Assembly) && !lField.IsDefined(typeof(NonSerializedAttribute)))
 						lField.SetValue(pTo, remap(lField.GetValue(pFrom), pMap));
 				}
 			}
@@ -168,11 +169,6 @@ namespace UnityEngine
 		public Transform transform
 		{
 			get { return mTransform; }
-		}
-
-		public bool activeSelf
-		{
-			get { return mActiveSelf; }
 		}
 
 		public bool activeInHierarchy

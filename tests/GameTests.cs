@@ -301,7 +301,11 @@ public class GameTests
 		Assert.True(lMarker.enabled);
 		Assert.Equal(lDuck.transform.position.x < 0 ? 0 : 1, lMarker.transform.position.x);
 		Assert.Equal(0.5f + lDuck.transform.position.y / 30, lMarker.transform.position.y, 2);
-		Player.Run(2);
+		Assert.True(Player.Tap("PauseButton"));
+		Player.Run(0.5f);
+		Assert.False(lMarker.enabled);
+		Assert.True(Player.Tap("ResumeButton"));
+		Player.Run(1.5f);
 		Assert.False(lMarker.enabled);
 	}
 	#endregion
