@@ -300,11 +300,6 @@ namespace UnityEngine
 			return mGameObject.GetComponent<T>();
 		}
 
-		public T GetComponentInChildren<T>()
-		{
-			return mGameObject.GetComponentInChildren<T>();
-		}
-
 		public T[] GetComponentsInChildren<T>()
 		{
 			return mGameObject.GetComponentsInChildren<T>();
