@@ -88,16 +88,6 @@ public class HudLayerItemsManager : GUIItemsManager
 	{
 		if(!isButtonsActive)
 			return;
-		if(Input.GetKeyDown(KeyCode.Escape))
-		{
-			if(GameDirector.Instance._emGameMode == GameDirector.eGameMode.NormalMode)
-			{	
-				disableHudItemsManager();
-				PlayAudioSounds.Instance.playSound("Button");
-				PopUpScreenManager.Instance.loadPausePopUp();
-			}
-		}
-		
 		if(Input.GetKeyDown(KeyCode.Space))
 		{	
 			PlayAudioSounds.Instance.playSound("Button");

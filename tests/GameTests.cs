@@ -238,6 +238,15 @@ public class GameTests
 		Assert.NotEqual(lX, lDuck.transform.position.x);
 		Assert.Null(GameObject.Find("ResumeButton"));
 		Assert.True(responds("FireWeaponButton"));
+
+		Assert.True(Player.Tap("PauseButton"));
+		Player.Run(0.1f);
+		lX = lDuck.transform.position.x;
+		key(KeyCode.Escape);
+		Player.Run(0.5f);
+		Assert.NotEqual(lX, lDuck.transform.position.x);
+		Assert.Null(GameObject.Find("ResumeButton"));
+		Assert.True(responds("FireWeaponButton"));
 	}
 
 	[Fact]
