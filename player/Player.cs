@@ -358,6 +358,12 @@ public static class Player
 			Console.WriteLine("camera: " + WeaponsManager.Instance.mWeaponCamera.transform.position);
 		foreach (NormalDuck lDuck in UnityEngine.Object.FindObjectsOfType<NormalDuck>())
 			Console.WriteLine("duck at " + lDuck.transform.position);
+		foreach (GUITexture lMarker in UnityEngine.Object.FindObjectsOfType<GUITexture>())
+		{
+			if (lMarker.enabled && lMarker.name == "DuckMarker")
+				Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "marker at ({0:0.00}, {1:0.00})", lMarker.transform.position.x, lMarker.transform.position.y));
+		}
+		Console.WriteLine("music: " + (PlayAudioSounds.Instance.mMusicSource.isPlaying ? "on" : "off"));
 	}
 	#endregion
 }
