@@ -46,6 +46,7 @@ public class CashPlayScreenManager : ScreenManager {
         _newObj.name = "backKeySelected";
 
         mcurGUIItemsManager.OnSelectedEvent(item);
+        Destroy(_newObj);
     }
 /*********************** Back Key implementation *******/
 

@@ -40,6 +40,7 @@ public class DuckBaseClass : MonoBehaviour {
 			// speed 20 takes 3 seconds. A zero speed gives an infinite duration.
 			float duration = Vector3.Distance(prevPosition , duckMoveWavePoints[i]) / mDuckMovementSpeed;
 			arrActions[i] = CMoveTo.create(mMovementActionObject , gameObject , duckMoveWavePoints[i] , duration);
+			prevPosition = duckMoveWavePoints[i];
 		}
 		// Runs only if the flight finishes without a hit, since a hit destroys this movement
 		// object and the sequence with it.

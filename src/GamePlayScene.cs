@@ -103,7 +103,7 @@ public class GamePlayScene : SceneBase {
 		}
 		if(OnScreenObjectTracker.Instance != null)
 		{
-			OnScreenObjectTracker.Instance.hideAllTrackers();
+			OnScreenObjectTracker.Instance.showAllTrackers();
 		}
 		
 		mDucksManager.resumeAllDuckMovements();

@@ -51,7 +51,6 @@ public class OnScreenObjectTracker : MonoBehaviour
 	#region Tracker Methods
 	public void createTrackerFor (GameObject pObject)
 	{
-		mIsHidden = false;
 		removeTrackerFor(pObject);
 		GameObject lMarker = Instantiate(mTrackerPrefab) as GameObject;
 		lMarker.transform.parent = transform;
@@ -73,7 +72,7 @@ public class OnScreenObjectTracker : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// The markers stay hidden until the next object is tracked.
+	/// The markers stay hidden until showAllTrackers.
 	/// </summary>
 	public void hideAllTrackers ()
 	{
@@ -85,6 +84,11 @@ public class OnScreenObjectTracker : MonoBehaviour
 				lMarker.enabled = false;
 			}
 		}
+	}
+	
+	public void showAllTrackers ()
+	{
+		mIsHidden = false;
 	}
 	#endregion
 }

@@ -38,5 +38,6 @@ public class PopUpScreenManager : ScreenManager
 		GUIItem lItemComponent= lDummy.AddComponent<GUIItem>();
 		lDummy.name= "backKeySelected";						
 		mcurGUIItemsManager.OnSelectedEvent(lItemComponent);
+		Destroy(lDummy);
 	}
 }

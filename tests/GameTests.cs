@@ -314,6 +314,8 @@ public class GameTests
 		Player.Run(0.5f);
 		Assert.False(lMarker.enabled);
 		Assert.True(Player.Tap("ResumeButton"));
+		Player.Run(0.1f);
+		Assert.True(lMarker.enabled);
 		Player.Run(1.5f);
 		Assert.False(lMarker.enabled);
 	}
